@@ -35,5 +35,7 @@ public class DamageModel : MonoBehaviour
 	
 	virtual public void DoDamageTransition (int currentDamageIndex)
 	{
+		GameObject effect = (GameObject)Instantiate (effects[currentDamageIndex], DamageLocation.transform.position, DamageLocation.transform.rotation);
+		effect.transform.parent = DamageLocation.transform;
 	}
 }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the player aircraft's root object.
+/// </summary>
+public class GAircraft : MonoBehaviour {
+}

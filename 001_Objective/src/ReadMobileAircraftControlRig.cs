@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Reads the mobile aircraft control rig.
+/// </summary>
+public class ReadMobileAircraftControlRig : MonoBehaviour {
+}
