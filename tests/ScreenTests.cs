@@ -58,7 +58,7 @@ public class ScreenTests : SceneTest
 	}
 
 	[Fact]
-	public void DayToNightDimsTheSunAndTurnsOffEveryLight ()
+	public void DayToNightDimsTheSunAndTurnsOffTheOtherLights ()
 	{
 		GameObject sun = new GameObject ("Sun") { tag = "Sunlight" }, lamp = new GameObject ("Lamp");
 		sun.AddComponent<Light> ().intensity = 2;
@@ -69,7 +69,7 @@ public class ScreenTests : SceneTest
 
 		Assert.Equal (0.6f, sun.light.intensity, 5);
 		Assert.Equal ((Color.grey, "Night", Color.black), (RenderSettings.ambientLight, RenderSettings.skybox.name, RenderSettings.fogColor));
-		Assert.False (sun.activeSelf);
+		Assert.True (sun.activeSelf);
 		Assert.False (lamp.activeSelf);
 	}
 }

@@ -18,7 +18,7 @@ public class DamageModel : MonoBehaviour
 		if (doForceOnDamage && rigidbody != null) {
 			Debug.Log (rigidbody);
 			// Uses a 10000 radius and an upward modifier of 2.
-			rigidbody.AddExplosionForce (damageForce, explosionPosition, 10000, 2);
+			rigidbody.AddExplosionForce (forceOnDamageMagnitude, explosionPosition, 10000, 2);
 		}
 		
 		if (effects.Length == 0)

@@ -16,11 +16,12 @@ public class DayToNight : MonoBehaviour
 		
 		RenderSettings.fogColor = Color.black;
 		
-		// Deactivates the whole GameObject of every active Light found, not just the component.
+		// Deactivates the whole GameObject of every active Light but the Sunlight, not just the component.
 		lights = FindObjectsOfType(typeof(Light)) as Light[];
 		
 		foreach(Light light in lights) {
-			light.gameObject.SetActive(false);
+			if(light.tag != "Sunlight")
+				light.gameObject.SetActive(false);
 		}		
 			
 	}

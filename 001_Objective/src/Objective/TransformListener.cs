@@ -154,6 +154,7 @@ namespace Objective
                     {
                         hasFailed = true;
                         missionFailedDelegate(missionObjectives.ToArray());
+                        break;
                     }
                 }
             }
