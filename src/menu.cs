@@ -40,13 +40,13 @@ public class menu : MonoBehaviour {
 		heliCamera = GameObject.FindGameObjectWithTag("HeliCamera");
 	}
 	
-	void LoadScene0()
+	void LoadSwitzerland()
 	{
 		guiState.aircraftStartLocation = new Vector3(0, 1045, 0);
 		Application.LoadLevel("Switzerland");
 	}
 	
-	private void LoadScene1()
+	private void LoadSwitzerlandNight()
 	{
 		guiState.aircraftStartLocation = new Vector3(0,1045,0);
 		Application.LoadLevel("Switzerland_night");
@@ -85,9 +85,9 @@ public class menu : MonoBehaviour {
 				GUILayout.Label("Choose Aircraft");
 				GUILayout.Label("",guiSkin.GetStyle("Divider"));
 					// The old index is kept so the click only plays when the selection changes.
-					int tmp = selectedAircraft;
+					int previousSelection = selectedAircraft;
 					selectedAircraft = GUILayout.SelectionGrid(selectedAircraft ,aircraftStrings, 1 ,guiSkin.GetStyle("RadioButton"));
-					if(tmp != selectedAircraft)
+					if(previousSelection != selectedAircraft)
 					{
 						click.Play();
 					}
@@ -144,7 +144,7 @@ public class menu : MonoBehaviour {
                     guiState.prefabString = prefabPaths[selectedAircraft];
 					// The same scene loads whether or not night mode is on; the mission script
 					// reads nightMode to set the lighting.
-					LoadScene0();
+					LoadSwitzerland();
 				}
 			GUILayout.EndVertical();		
 		GUILayout.EndArea ();
@@ -156,16 +156,14 @@ public class menu : MonoBehaviour {
 	public menu ()
 	{
 		aircraft = new GameObject[3];
-		var strings = new Dictionary<int, string>();
-		strings.Add(0, "The Black Shark is a single-seat Russian attack helicopter with the distinctive coaxial rotor system of the Kamov design bureau");
-		strings.Add(1, "The AH-64 Apache is a four-blade, twin-engine attack\nhelicopter widely considered one of the most advanced helicopters in the world.");
-		strings.Add(2, "The UH-1 Iroquois (Huey) is a military helicopter powered by a single turboshaft engine, with a two-bladed main rotor and tail rotor.");
-		descriptions = strings;
+		descriptions = new Dictionary<int, string>();
+		descriptions.Add(0, "The Black Shark is a single-seat Russian attack helicopter with the distinctive coaxial rotor system of the Kamov design bureau");
+		descriptions.Add(1, "The AH-64 Apache is a four-blade, twin-engine attack\nhelicopter widely considered one of the most advanced helicopters in the world.");
+		descriptions.Add(2, "The UH-1 Iroquois (Huey) is a military helicopter powered by a single turboshaft engine, with a two-bladed main rotor and tail rotor.");
 
-		var prefPaths = new Dictionary<int, string>();
-		prefPaths.Add(0, "Aircraft/HOKUM");
-		prefPaths.Add(1, "Aircraft/AH-64");
-		prefPaths.Add(2, "Aircraft/UH-6");
-		prefabPaths = prefPaths;
+		prefabPaths = new Dictionary<int, string>();
+		prefabPaths.Add(0, "Aircraft/HOKUM");
+		prefabPaths.Add(1, "Aircraft/AH-64");
+		prefabPaths.Add(2, "Aircraft/UH-6");
     }
 }
