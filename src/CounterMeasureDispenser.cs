@@ -19,15 +19,13 @@ public class CounterMeasureDispenser : MonoBehaviour {
 	
 	public void DeployFlares ()
 	{
-		float flareForce = 2000F;
-		
 		foreach(GameObject flare in flares)
 		{
 			GameObject obj = PlayerManager.Instance.InstantiatePlayer("CounterMeasure", flare.transform.position, Quaternion.identity);
 
 			// A flare inherits the aircraft's velocity plus 15 units along the current rotating
 			// direction.
-			obj.rigidbody.velocity = (init.static_aircraft).rigidbody.velocity + 15 * GetNextDirection();
+			obj.rigidbody.velocity = init.static_aircraft.rigidbody.velocity + 15 * GetNextDirection();
 		
 			// index persists across flares and volleys, so directions keep cycling forward, right,
 			// back, left between calls.

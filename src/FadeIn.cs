@@ -29,19 +29,18 @@ public class FadeIn : MonoBehaviour
 	{
 		if (alpha > 0)
 		{
-			var oC = GUI.color;
-			var c = oC;
+			var oldColor = GUI.color;
+			var c = oldColor;
 			c.a = alpha;
 			GUI.color = c;
 			GUI.DrawTexture(new Rect(0, 0, screenSize.x, screenSize.y), this.black);
 			// Restore colour so later GUI drawing stays untinted.
-			GUI.color = oC;
+			GUI.color = oldColor;
 		}
 	}
 
 	public virtual void OnGUI()
 	{
-		var @event = Event.current;
-		DrawGUI(@event);
+		DrawGUI(Event.current);
 	}
 }

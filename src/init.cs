@@ -127,7 +127,7 @@ public class init : MonoBehaviour {
 		
 
 		// Instantiate Controls
-		GameObject controls = (GameObject)Instantiate(Resources.Load("Mobile Aircraft Controls Rig"));
+		Instantiate(Resources.Load("Mobile Aircraft Controls Rig"));
 		aircraft = (GAircraft)ownship.GetComponent(typeof(GAircraft));
 		// Static copy so other scripts can reach the player aircraft without a reference.
 		static_aircraft = aircraft;
